@@ -80,6 +80,7 @@ public class SceneCtrl : MonoBehaviour
 		velocityScaleOveride = velocityScaleOverideSet;
 		triggerPulled = false;
 		menuClicked = false;
+		vivePadClicked = false;
 		streamsActive = false;
 		contoursActive = false;
 
@@ -212,8 +213,8 @@ cLow = cLowSet;
 			blinkMap.SetActive(false);
 		}
 
-		// triggerPulled and menuClicked follow the held state of either controller, not single
-		// presses.
+		// triggerPulled, menuClicked and vivePadClicked follow the held state of either controller,
+		// not single presses.
 		if (controllerLeft.GetComponent<SteamVR_TrackedController>().triggerPressed || controllerRight.GetComponent<SteamVR_TrackedController>().triggerPressed)
 		{
 			if (!triggerPulled)
@@ -236,6 +237,18 @@ cLow = cLowSet;
 		else
 		{
 			menuClicked = false;
+		}
+
+		if (controllerLeft.GetComponent<SteamVR_TrackedController>().padPressed || controllerRight.GetComponent<SteamVR_TrackedController>().padPressed)
+		{
+			if (!vivePadClicked)
+			{
+				vivePadClicked = true;
+			}
+		}
+		else
+		{
+			vivePadClicked = false;
 		}
 	}
 }

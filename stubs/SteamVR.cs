@@ -11,6 +11,7 @@ public class SteamVR_TrackedController : MonoBehaviour
 	public bool triggerPressed;
 	public bool menuPressed;
 	public bool gripped;
+	public bool padPressed;
 }
 
 /// <summary>

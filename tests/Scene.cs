@@ -1,6 +1,7 @@
 // Builds scenes on the engine stand-in as a Unity scene would hold them, and plays the user.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -84,6 +85,33 @@ static class Scene
 		Run();
 		left.triggerPressed = false;
 		Run();
+	}
+
+	/// <summary>
+	/// Holds the left pad for a frame, then lets it go for a frame.
+	/// </summary>
+	public static void Pad()
+	{
+		left.padPressed = true;
+		Run();
+		left.padPressed = false;
+		Run();
+	}
+
+	public static TourSection Section(float countDown, bool justAudio = false)
+	{
+		TourSection section = Add<TourSection>();
+		section.progressCountDown = countDown;
+		section.isJustAudio = justAudio;
+		section.tourAudio = new AudioClip();
+		return section;
+	}
+
+	public static TourGuide Tour(params TourSection[] sections)
+	{
+		TourGuide guide = Add<AudioSource>().gameObject.AddComponent<TourGuide>();
+		guide.tourSections = sections.Select(s => s.gameObject).ToArray();
+		return guide;
 	}
 
 	public static void Click(Component button)
