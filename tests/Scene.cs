@@ -61,6 +61,7 @@ static class Scene
 		ctrl.blinkMap = Obj("Map");
 		ctrl.clickPadPromptSet = Obj("Prompt");
 		Obj("Player").tag = "Player";
+		ctrl.startSystemButton = ctrl.startModeButton = ctrl.startVisButton = Button().gameObject;
 		return ctrl;
 	}
 
