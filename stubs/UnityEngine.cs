@@ -74,7 +74,7 @@ namespace UnityEngine
 		{
 			T c = Attach(new T());
 			// The inspector hands a script empty arrays, never null ones, for its public array fields.
-			foreach (FieldInfo f in typeof(T).GetFields().Where(f => f.FieldType.IsSZArray && f.GetValue(c) == null))
+			foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.FieldType.IsSZArray && f.GetValue(c) == null))
 			{
 				f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 			}
