@@ -107,6 +107,9 @@ public class CSV_StreamLineRenderer : MonoBehaviour
                 isDormant = true;
                 thisParticleSystem.enabled = false;
                 ps.Stop();
+                // Drops the run latch, so the stream starts afresh when a hub makes it active again.
+                hasRun = false;
+                isRunning = false;
             }
 
             // visType 1 and above 2 keep whichever mode was last applied; only 0 and 2 switch it.

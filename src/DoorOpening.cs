@@ -18,6 +18,7 @@ public class DoorOpening : MonoBehaviour
 
     public GameObject hovering;
     private bool isSwinging;
+    private bool hasClicked;
     // Start is called before the first frame update
     void Start()
     {
@@ -44,11 +45,13 @@ public class DoorOpening : MonoBehaviour
     void Update()
     {
         // A swing cannot be retriggered until the current one finishes, since isSwinging must be
-        // false first.
-        if (SceneCtrl.triggerPulled && isCollided && !isSwinging)
+        // false first; hasClicked holds until the trigger is released or the pointer leaves, so a
+        // held trigger swings once.
+        if (SceneCtrl.triggerPulled && isCollided && !isSwinging && !hasClicked)
         {
             isSwinging = true;
         }
+        hasClicked = SceneCtrl.triggerPulled && isCollided;
 
         if (isSwinging)
         {

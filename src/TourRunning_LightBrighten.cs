@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Once timeDelay has passed, raises intensity from lightHigh at 1 per second, never above the
-/// starting lightHigh.
+/// Once timeDelay has passed, raises intensity from lightLow at 1 per second until it reaches
+/// lightHigh.
 /// </summary>
 public class TourRunning_LightBrighten : MonoBehaviour
 {
@@ -21,8 +21,7 @@ public class TourRunning_LightBrighten : MonoBehaviour
 		tourSection = GetComponent<TourSection>();
 		lt = lightReference.GetComponent<Light>();
 		lt.intensity = lightHigh;
-		// Keeps the starting intensity as the upper limit, because lightHigh itself is changed as
-		// the ramp runs.
+		// Keeps the starting intensity as the upper limit.
 		lightHighSet = lightHigh;
 	}
 
@@ -47,12 +46,12 @@ public class TourRunning_LightBrighten : MonoBehaviour
 
 		if (canDim && lightLow < lightHigh)
 		{
-			lightHigh += Time.deltaTime * 1f;
-			if (lightHigh < lightHighSet)
+			lightLow += Time.deltaTime * 1f;
+			if (lightLow < lightHighSet)
 			{
-				lt.intensity = lightHigh;
+				lt.intensity = lightLow;
 			}
-			else if (lightHigh > lightHighSet)
+			else if (lightLow >= lightHighSet)
 			{
 				lt.intensity = lightHighSet;
 			}

@@ -127,6 +127,9 @@ public class SceneTests
 		Scene.Pull();
 		Scene.Run(50);
 		Assert.Equal(1, System.Math.Abs(door.transform.rotation.w), 0.0001);
+		Scene.left.triggerPressed = true;
+		Scene.Run(100);
+		Assert.Equal(270, door.transform.eulerAngles.z, 0.01);
 	}
 
 	[Fact]

@@ -138,7 +138,10 @@ public class StreamTests
 	[Fact]
 	public void StreamsArePlacedScaledAndMirroredOrStayDormant()
 	{
-		StreamScene(Scene.StreamsCsv).scaleSet = 0.5f;
+		SceneCtrl ctrl = StreamScene(Scene.StreamsCsv);
+		ctrl.scaleSet = 0.5f;
+		GameObject more = Scene.Obj("Hub");
+		more.AddComponent<CSV_Hub>().csvFile = new TextAsset(Scene.StreamsCsv + "3,2,2,2,0\n3,4,4,4,0\n3,6,6,6,0\n");
 		CSV_StreamLineRenderer stream = Stream(0), twin = Stream(0, -1), extra = Stream(3);
 		Play(0);
 		Scene.Run(4);
@@ -147,6 +150,16 @@ public class StreamTests
 		Assert.True(extra.isDormant);
 		Assert.False(Particles(extra).emission.enabled);
 		Assert.Equal(new Vector3(0, 0, 0), extra.transform.position);
+
+		// Made active by a hub with more streams, dormant again, then active again: it runs each time.
+		foreach (GameObject hub in new[] { more, ctrl.startHUB, more })
+		{
+			SceneCtrl.activeHUB = hub;
+			Scene.Run(3);
+		}
+		Assert.False(extra.isDormant);
+		Assert.True(Particles(extra).emission.enabled);
+		Assert.Equal(new Vector3(-2, 2, -2), extra.transform.position);
 	}
 
 	[Fact]

@@ -109,10 +109,11 @@ public class TourTests
 		Assert.True(hidden.activeSelf && !shown.activeSelf && animated.GetComponent<Animator>().enabled && button.isActive);
 		Assert.Equal(new Vector3(1, 2, 3), moved.transform.position);
 		Assert.Same(two, painted.GetComponent<MeshRenderer>().material);
-		Assert.Equal((0.75f, 1f, 2), (dimmed.intensity, brightened.intensity, SceneCtrl.visType));
+		Assert.Equal((0.75f, 0.5f, 2), (dimmed.intensity, brightened.intensity, SceneCtrl.visType));
 		Assert.True(faded.activeSelf && faded.GetComponent<MeshRenderer>().material.color.a > 0);
 		Scene.Run(24);
 		Assert.False(faded.activeSelf);
+		Assert.Equal(1f, brightened.intensity);
 	}
 
 	// A one-stop tour whose end action runs on the pad click.
