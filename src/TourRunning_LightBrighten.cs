@@ -14,7 +14,7 @@ public class TourRunning_LightBrighten : MonoBehaviour
 	public Light lightReference;
 	private Light lt;
 	private float lightHighSet;
-	private bool canDim;
+	private bool canBrighten;
 
 	void Awake()
 	{
@@ -40,11 +40,11 @@ public class TourRunning_LightBrighten : MonoBehaviour
 			}
 			else if (timeDelay <= 0)
 			{
-				canDim = true;
+				canBrighten = true;
 			}
 		}
 
-		if (canDim && lightLow < lightHigh)
+		if (canBrighten && lightLow < lightHigh)
 		{
 			lightLow += Time.deltaTime * 1f;
 			if (lightLow < lightHighSet)
