@@ -8,8 +8,8 @@ using UnityEngine;
 /// </summary>
 public class CSV_StreamLineRenderer : MonoBehaviour
 {
-    private ParticleSystem.EmissionModule thisParticleSystem;
-    public ParticleSystem.MainModule thisParticleColor;
+    private ParticleSystem.EmissionModule thisParticleEmission;
+    public ParticleSystem.MainModule thisParticleMain;
     private ParticleSystem.ShapeModule thisParticleShape;
     private ParticleSystem.ColorOverLifetimeModule thisParticleColorLifetime;
     private ParticleSystem.SizeOverLifetimeModule thisParticleSizeLifetime;
@@ -58,9 +58,9 @@ public class CSV_StreamLineRenderer : MonoBehaviour
     void Start()
     {
         CSV_Hub = SceneCtrl.activeHUB;
-        thisParticleSystem = GetComponent<ParticleSystem>().emission;
-        thisParticleSystem.enabled = false;
-        thisParticleColor = GetComponent<ParticleSystem>().main;
+        thisParticleEmission = GetComponent<ParticleSystem>().emission;
+        thisParticleEmission.enabled = false;
+        thisParticleMain = GetComponent<ParticleSystem>().main;
         thisParticleShape = GetComponent<ParticleSystem>().shape;
         thisParticleColorLifetime = GetComponent<ParticleSystem>().colorOverLifetime;
         thisParticleColorLifetime.enabled = false;
@@ -105,7 +105,7 @@ public class CSV_StreamLineRenderer : MonoBehaviour
             else
             {
                 isDormant = true;
-                thisParticleSystem.enabled = false;
+                thisParticleEmission.enabled = false;
                 ps.Stop();
                 // Drops the run latch, so the stream starts afresh when a hub makes it active again.
                 hasRun = false;
@@ -162,7 +162,7 @@ public class CSV_StreamLineRenderer : MonoBehaviour
     public void ValueReset()
     {
         GetComponent<ParticleSystem>().Clear();
-        thisParticleSystem.enabled = false;
+        thisParticleEmission.enabled = false;
         rowNumBase = SceneCtrl.activeHUB.GetComponent<CSV_Hub>().rowNumber[streamNumber];
         rowNumber = rowNumBase;
         // Grid column 0 holds the stream id; later rows count as part of this stream only while
@@ -191,9 +191,9 @@ public class CSV_StreamLineRenderer : MonoBehaviour
         yield return null;
         if (!this.isDormant)
         {
-            if (!thisParticleSystem.enabled)
+            if (!thisParticleEmission.enabled)
             {
-                thisParticleSystem.enabled = true;
+                thisParticleEmission.enabled = true;
                 ps.Play();
             }
 
@@ -204,7 +204,7 @@ public class CSV_StreamLineRenderer : MonoBehaviour
                 //Conditionally checks the colour to apply based on the Mode assigned in SceneCtrl; current plan 3 color modes
                 if (SceneCtrl.visType == 2) //colour mod for smoke mode
                 {
-                    thisParticleColor.startColor = baseColor;
+                    thisParticleMain.startColor = baseColor;
                 }
                 else if (SceneCtrl.visType != 2) //colour modification for non-smoke mode
                 {
@@ -215,53 +215,53 @@ public class CSV_StreamLineRenderer : MonoBehaviour
                         // then midHigh to high up to 300; 0 or less is low.
                         if (colourCheck > 300)                                                                      //Used this for colour scaling with mitigated values in Velocity scale
                         {
-                            thisParticleColor.startColor = SceneCtrl.cHigh;
+                            thisParticleMain.startColor = SceneCtrl.cHigh;
                         }
                         else if (colourCheck > 210 && colourCheck <= 300)
                         {
                             // The blend factor stays below 1 here: at 300 it is 90*100/9000 = 1,
                             // at 255 it is 0.5.
-                            thisParticleColor.startColor = Color.Lerp(SceneCtrl.cMidHigh, SceneCtrl.cHigh, (colourCheck - 210) * 100 / 9000);
+                            thisParticleMain.startColor = Color.Lerp(SceneCtrl.cMidHigh, SceneCtrl.cHigh, (colourCheck - 210) * 100 / 9000);
                         }
                         else if (colourCheck > 150 && colourCheck <= 210)
                         {
                             // At 210 the factor is 60*100/6000 = 1, so colours join up with the
                             // next band.
-                            thisParticleColor.startColor = Color.Lerp(SceneCtrl.cMid, SceneCtrl.cMidHigh, (colourCheck - 150) * 100 / 6000);
+                            thisParticleMain.startColor = Color.Lerp(SceneCtrl.cMid, SceneCtrl.cMidHigh, (colourCheck - 150) * 100 / 6000);
                         }
                         else if (colourCheck > 0 && colourCheck <= 150)
                         {
-                            thisParticleColor.startColor = Color.Lerp(SceneCtrl.cLow, SceneCtrl.cMid, (colourCheck) / 150);
+                            thisParticleMain.startColor = Color.Lerp(SceneCtrl.cLow, SceneCtrl.cMid, (colourCheck) / 150);
                         }
                         else
                         {
-                            thisParticleColor.startColor = SceneCtrl.cLow;
+                            thisParticleMain.startColor = SceneCtrl.cLow;
                         }
                     }
                     else if (SceneCtrl.velocityScaleOveride)                                                       //Used this for colour scaling with mitigated values for flattened Density
                     {
                         if (colourCheck > 200)
                         {
-                            thisParticleColor.startColor = SceneCtrl.cHigh;
+                            thisParticleMain.startColor = SceneCtrl.cHigh;
                         }
                         else if (colourCheck > 145 && colourCheck <= 200)
                         {
                             // Flattened scale: at 200 the factor is 55*100/5500 = 1.
-                            thisParticleColor.startColor = Color.Lerp(SceneCtrl.cMidHigh, SceneCtrl.cHigh, (colourCheck - 145) * 100 / 5500);
+                            thisParticleMain.startColor = Color.Lerp(SceneCtrl.cMidHigh, SceneCtrl.cHigh, (colourCheck - 145) * 100 / 5500);
                         }
                         else if (colourCheck > 90 && colourCheck <= 145)
                         {
-                            thisParticleColor.startColor = Color.Lerp(SceneCtrl.cMid, SceneCtrl.cMidHigh, (colourCheck - 90) * 100 / 5500);
+                            thisParticleMain.startColor = Color.Lerp(SceneCtrl.cMid, SceneCtrl.cMidHigh, (colourCheck - 90) * 100 / 5500);
                         }
                         else if (colourCheck > 0 && colourCheck <= 90)
                         {
                             // At 90 the factor is 90/90 = 1, reaching cMid where the next band
                             // starts.
-                            thisParticleColor.startColor = Color.Lerp(SceneCtrl.cLow, SceneCtrl.cMid, (colourCheck) / 90);
+                            thisParticleMain.startColor = Color.Lerp(SceneCtrl.cLow, SceneCtrl.cMid, (colourCheck) / 90);
                         }
                         else
                         {
-                            thisParticleColor.startColor = SceneCtrl.cLow;
+                            thisParticleMain.startColor = SceneCtrl.cLow;
                         }
                     }
                 }
@@ -295,7 +295,7 @@ public class CSV_StreamLineRenderer : MonoBehaviour
             {
                 // Disabling emission before repositioning stops a trail being drawn from the
                 // stream's last point back to its start.
-                thisParticleSystem.enabled = false;
+                thisParticleEmission.enabled = false;
                 //fix rowNumber
                 rowNumBase = SceneCtrl.activeHUB.GetComponent<CSV_Hub>().rowNumber[streamNumber];
                 rowNumber = rowNumBase;
@@ -327,7 +327,7 @@ public class CSV_StreamLineRenderer : MonoBehaviour
         // runs after the restart.
         StopAllCoroutines();
         GetComponent<ParticleSystem>().Clear();
-        thisParticleSystem.enabled = false;
+        thisParticleEmission.enabled = false;
         if (SceneCtrl.streamsActive && !isDormant)
         {
             StartCoroutine(StreamGrow());
@@ -342,7 +342,7 @@ public class CSV_StreamLineRenderer : MonoBehaviour
         // StreamGrow keeps going.
         StopCoroutine(StreamGrow());
         GetComponent<ParticleSystem>().Clear();
-        thisParticleSystem.enabled = false;
+        thisParticleEmission.enabled = false;
         if (SceneCtrl.streamsActive && !isDormant)
         {
             StartCoroutine(StreamGrow());
@@ -353,18 +353,18 @@ public class CSV_StreamLineRenderer : MonoBehaviour
     public void StreamlineMode()
     {
         GetComponent<ParticleSystem>().Clear();
-        thisParticleSystem.enabled = false;
+        thisParticleEmission.enabled = false;
         gameObject.GetComponent<ParticleSystemRenderer>().material = streamMat;
         ps.Stop();
-        thisParticleColor.duration = 1;
-        thisParticleColor.gravityModifier = 0;
+        thisParticleMain.duration = 1;
+        thisParticleMain.gravityModifier = 0;
         // A very long lifetime and zero speed keep particles in place as a persistent line; rate
         // over distance alone decides spacing.
-        thisParticleColor.startLifetime = 10000;
-        thisParticleColor.startSize = 0.06f;
-        thisParticleColor.startSpeed = 0;
-        thisParticleSystem.rateOverTime = 0;
-        thisParticleSystem.rateOverDistance = streamEmission;
+        thisParticleMain.startLifetime = 10000;
+        thisParticleMain.startSize = 0.06f;
+        thisParticleMain.startSpeed = 0;
+        thisParticleEmission.rateOverTime = 0;
+        thisParticleEmission.rateOverDistance = streamEmission;
         thisParticleShape.radius = 0.01f;
         thisParticleColorLifetime.enabled = false;
         thisParticleSizeLifetime.enabled = false;
@@ -375,19 +375,19 @@ public class CSV_StreamLineRenderer : MonoBehaviour
     public void SmokeMode()
     {
         GetComponent<ParticleSystem>().Clear();
-        thisParticleSystem.enabled = false;
+        thisParticleEmission.enabled = false;
         gameObject.GetComponent<ParticleSystemRenderer>().material = smokeMat;
         ps.Stop();
-        thisParticleColor.duration = 5;
+        thisParticleMain.duration = 5;
         // Small gravity, short lifetime and a wide radius let smoke puffs drift and fade instead
         // of holding a line.
-        thisParticleColor.gravityModifier = 0.025f;
-        thisParticleColor.startLifetime = 5;
-        thisParticleColor.startSize = 1;
-        thisParticleColor.startSpeed = 0.3f;
-        thisParticleColor.startColor = baseColor;
-        thisParticleSystem.rateOverTime = 0;
-        thisParticleSystem.rateOverDistance = smokeEmission;
+        thisParticleMain.gravityModifier = 0.025f;
+        thisParticleMain.startLifetime = 5;
+        thisParticleMain.startSize = 1;
+        thisParticleMain.startSpeed = 0.3f;
+        thisParticleMain.startColor = baseColor;
+        thisParticleEmission.rateOverTime = 0;
+        thisParticleEmission.rateOverDistance = smokeEmission;
         thisParticleShape.radius = 0.5f;
         thisParticleColorLifetime.enabled = true;
         thisParticleSizeLifetime.enabled = true;
