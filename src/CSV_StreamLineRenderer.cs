@@ -231,7 +231,7 @@ public class CSV_StreamLineRenderer : MonoBehaviour
                         }
                         else if (colourCheck > 0 && colourCheck <= 150)
                         {
-                            thisParticleMain.startColor = Color.Lerp(SceneCtrl.cLow, SceneCtrl.cMid, (colourCheck) / 150);
+                            thisParticleMain.startColor = Color.Lerp(SceneCtrl.cLow, SceneCtrl.cMid, colourCheck / 150);
                         }
                         else
                         {
@@ -257,7 +257,7 @@ public class CSV_StreamLineRenderer : MonoBehaviour
                         {
                             // At 90 the factor is 90/90 = 1, reaching cMid where the next band
                             // starts.
-                            thisParticleMain.startColor = Color.Lerp(SceneCtrl.cLow, SceneCtrl.cMid, (colourCheck) / 90);
+                            thisParticleMain.startColor = Color.Lerp(SceneCtrl.cLow, SceneCtrl.cMid, colourCheck / 90);
                         }
                         else
                         {
