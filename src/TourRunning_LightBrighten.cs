@@ -13,7 +13,6 @@ public class TourRunning_LightBrighten : MonoBehaviour
 	public float lightLow;
 	public Light lightReference;
 	private Light lt;
-	private float lightHighSet;
 	private bool canBrighten;
 
 	void Awake()
@@ -21,8 +20,6 @@ public class TourRunning_LightBrighten : MonoBehaviour
 		tourSection = GetComponent<TourSection>();
 		lt = lightReference.GetComponent<Light>();
 		lt.intensity = lightHigh;
-		// Keeps the starting intensity as the upper limit.
-		lightHighSet = lightHigh;
 	}
 
 	void Update()
@@ -47,13 +44,13 @@ public class TourRunning_LightBrighten : MonoBehaviour
 		if (canBrighten && lightLow < lightHigh)
 		{
 			lightLow += Time.deltaTime * 1f;
-			if (lightLow < lightHighSet)
+			if (lightLow < lightHigh)
 			{
 				lt.intensity = lightLow;
 			}
-			else if (lightLow >= lightHighSet)
+			else if (lightLow >= lightHigh)
 			{
-				lt.intensity = lightHighSet;
+				lt.intensity = lightHigh;
 			}
 		}
 	}
